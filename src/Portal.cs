@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Portal : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+
+    void OnCollosionEnter()
+    {
+ 
+    }
+}
