@@ -114,6 +114,7 @@ public class Mapplayermover : MonoBehaviour
             // Each stage starts on its first screen; PlayerController raises this when a portal is
             // entered.
             GameManager.screen = 1;
+            GameManager.deaths = 0;
             TimerManager.startLevelTimer = true;
 
             if (level < 4)

@@ -49,11 +49,11 @@ public class MusicPlayer : MonoBehaviour
 
             }
 
-            if (GameManager.song != 0)
-            {
-                audioStopped = false;
-            }
+        }
 
+        if (GameManager.song != 0)
+        {
+            audioStopped = false;
         }
 
         // Every AudioSource in the scene, sound effects included, gets the music volume here each

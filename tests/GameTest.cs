@@ -12,16 +12,15 @@ using Xunit;
 /// </summary>
 public abstract class GameTest
 {
+    static readonly FieldInfo[] statics = typeof(GameManager).Assembly.GetTypes().SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)).ToArray();
+    static readonly object[] atLaunch = statics.Select(f => f.GetValue(null)).ToArray();
+
     protected GameTest()
     {
         Host.Reset();
-        foreach (var type in typeof(GameManager).Assembly.GetTypes())
+        for (int i = 0; i < statics.Length; i++)
         {
-            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-            }
-            type.TypeInitializer?.Invoke(null, null);
+            statics[i].SetValue(null, atLaunch[i]);
         }
     }
 
@@ -52,5 +51,29 @@ public abstract class GameTest
             }
         }
         return made;
+    }
+
+    /// <summary>
+    /// A player as a stage holds it, standing on the floor: its body feels no gravity until a test
+    /// gives it some.
+    /// </summary>
+    protected static PlayerController Player()
+    {
+        var player = Make<PlayerController>("Player");
+        player.gameObject.AddComponent<Rigidbody2D>().gravityScale = 0;
+        player.smallstar = Make<StarMovement>().gameObject;
+        return player;
+    }
+
+    /// <summary>
+    /// Steps frames until the condition holds, for at most a minute of play.
+    /// </summary>
+    protected static void StepUntil(Func<bool> condition)
+    {
+        for (int frame = 0; !condition(); frame++)
+        {
+            Assert.True(frame < 3600, "still waiting after a minute of play");
+            Host.Step();
+        }
     }
 }

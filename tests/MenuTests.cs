@@ -1,4 +1,6 @@
+using System.Linq;
 using StandIn;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -23,5 +25,69 @@ public class MenuTests : GameTest
         Loads(menu.OptionsBackButton, "Title");
         GameManager.gameCompleted = true;
         Loads(menu.StartButton, "Worldmap");
+    }
+}
+
+public class SoundAndScreenTests : GameTest
+{
+    [Fact]
+    public void OptionsSlidersSetTheVolumesThatMusicAndCutscenesApply()
+    {
+        var sliders = Make<MusicVolume>();
+        sliders.volChange(0.3f);
+        sliders.sfxChange(0.2f);
+        var cutscene = Make<CutsceneTimer>();
+        Host.Step();
+        Assert.Equal(0.2f, cutscene.txtsfx.volume);
+
+        Make<MusicPlayer>("music");
+        Host.Step();
+        Assert.All(Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(0.3f, ((AudioSource)source).volume));
+    }
+
+    [Fact]
+    public void MusicPlaysTheChosenSongOnlyAndOneMusicObjectSurvivesSceneLoads()
+    {
+        var music = Make<MusicPlayer>("music");
+        var tracks = new[] { music.L1, music.L2, music.L3, music.Title, music.finalBattle };
+        // Song 0 after the battle music must stop it, and the title's song then start.
+        foreach (var song in new[] { 1, 2, 3, 5, 4 })
+        {
+            GameManager.song = song;
+            Host.Step();
+            Assert.Equal(tracks.Select(t => t == tracks[song - 1]), tracks.Select(t => t.isPlaying));
+            GameManager.song = 0;
+            Host.Step();
+            Assert.DoesNotContain(tracks, t => t.isPlaying);
+        }
+
+        Host.SceneBuilder = name => Make<MusicPlayer>("music");
+        SceneManager.LoadScene("Title");
+        Host.Step();
+        Assert.Equal(new[] { music.gameObject }, GameObject.FindGameObjectsWithTag("music"));
+    }
+
+    [Fact]
+    public void FrameRateIsFixedAtSixty()
+    {
+        Make<FPSFix>();
+        Host.Step();
+        Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Equal(60, Application.targetFrameRate);
+    }
+
+    [Fact]
+    public void FadeStartsFromClearOnceSetAndDarkensEachFrame()
+    {
+        var fade = Make<Fadeout>();
+        Fadeout.IsFading = true;
+        Host.Run(0.5f);
+        Assert.Equal(0f, fade.fadeRenderer.color.a);
+
+        Fadeout.IsFading = true;
+        Host.Step();
+        Assert.Equal(0.025f, fade.fadeRenderer.color.a);
+        Host.Step();
+        Assert.Equal(0.05f, fade.fadeRenderer.color.a);
     }
 }
