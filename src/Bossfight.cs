@@ -56,6 +56,7 @@ public class Bossfight : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+        impact.volume = GameManager.sfxV;
         if (!GameManager.bossDefeated)
         {
             transform.Translate(Vector2.right * -0.015f);
@@ -94,16 +95,18 @@ public class Bossfight : MonoBehaviour
         {
             keylock3.SetActive(false);
         }
-        // Runs every frame while the count is 4; CancelInvoke stops the repeating attacks, bob and
-        // colour fade.
+        // Runs once, as the count then moves past 4; CancelInvoke stops the repeating attacks, bob
+        // and colour fade, and attNumber 3 keeps the idle check above off the defeat animation.
         if (keysCollected == 4)
         {
             keylock4.SetActive(false);
             GameManager.bossDefeated = true;
             CancelInvoke();
+            attNumber = 3;
             houseAnim.SetInteger("AttackNumber", 3);
             GameManager.song = 0;
             StartCoroutine(fallTimer());
+            keysCollected += 1;
         }
         if (fallDown)
         {

@@ -28,7 +28,7 @@ public class Fadeout : MonoBehaviour
             // 0.025 per frame reaches full opacity after 40 frames, about 0.67 s at 60 fps.
             fadepercent += 0.025f;
             fadeRenderer.color = new Color(0, 0, 0, fadepercent);
-            if (fadepercent == 1)
+            if (fadepercent >= 1)
             {
                 IsFading = false;
             }

@@ -56,9 +56,9 @@ public class Mapplayermover : MonoBehaviour
 
         if (MovingRight)
         {
-            // Moves 0.1 units per frame for 0.3 seconds, so the distance of one step depends on
-            // frame rate.
-            transform.Translate(Vector3.right * 0.1f);
+            // Moves 6 units a second for 0.3 seconds, so a step covers the same ground at any frame
+            // rate.
+            transform.Translate(Vector3.right * 6f * Time.deltaTime);
         }
 
         if (Input.GetKey(KeyCode.LeftArrow) && MovableLeft && IsMovable)
@@ -71,7 +71,7 @@ public class Mapplayermover : MonoBehaviour
 
         if (MovingLeft)
         {
-            transform.Translate(Vector3.right * -0.1f);
+            transform.Translate(Vector3.right * -6f * Time.deltaTime);
         }
 
         if (Input.GetKey(KeyCode.UpArrow) && MovableUp && IsMovable)
@@ -84,7 +84,7 @@ public class Mapplayermover : MonoBehaviour
 
         if (MovingUp)
         {
-            transform.Translate(Vector3.up * 0.1f);
+            transform.Translate(Vector3.up * 6f * Time.deltaTime);
         }
 
         if (Input.GetKey(KeyCode.DownArrow) && MovableDown && IsMovable)
@@ -97,7 +97,7 @@ public class Mapplayermover : MonoBehaviour
 
         if (MovingDown)
         {
-            transform.Translate(Vector3.up * -0.1f);
+            transform.Translate(Vector3.up * -6f * Time.deltaTime);
         }
 
         if (Input.GetKey(KeyCode.Z) && IsMovable)

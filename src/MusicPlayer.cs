@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One persistent music object plays the track chosen by GameManager.song and applies the music
-/// volume to every AudioSource.
+/// volume to its tracks.
 /// </summary>
 public class MusicPlayer : MonoBehaviour
 {
@@ -56,9 +56,9 @@ public class MusicPlayer : MonoBehaviour
             audioStopped = false;
         }
 
-        // Every AudioSource in the scene, sound effects included, gets the music volume here each
-        // frame.
-        allAudio = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        // The tracks get the music volume here each frame; sound effects keep the sfx volume their
+        // scripts set.
+        allAudio = new[] { finalBattle, L1, L2, L3, Title };
         foreach (AudioSource audio in allAudio)
         {
             audio.volume = GameManager.musicV;

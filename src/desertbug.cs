@@ -12,18 +12,19 @@ public class DesertBug : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        bugRB.AddForce(Vector2.right * direction);
+        bugRB.AddForce(Vector2.right * direction, ForceMode2D.Impulse);
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called before each physics step
+    void FixedUpdate()
     {
         bugScale = transform.localScale;
-        // A constant push keeps it moving; over 2 units per second a counter force caps the speed.
+        // A constant push keeps it moving; over 2 units per second a counter force against the
+        // motion, larger than the push, caps the speed.
         bugRB.AddForce(Vector2.right * direction * 2);
         if(bugRB.velocity.x > 2 || bugRB.velocity.x < -2)
         {
-            bugRB.AddForce(Vector2.right * direction * -1.75f);
+            bugRB.AddForce(Vector2.right * -bugRB.velocity.x);
         }
         // Zero horizontal speed means it hit something, so it turns around and the sprite flips to
         // face the new direction.
@@ -33,7 +34,7 @@ public class DesertBug : MonoBehaviour
             bugScale.x *= -1;
             bugRB.AddForce(Vector2.right * direction * 5);
         }
-        // The scale is written every frame, so a flip made here persists.
+        // The scale is written every step, so a flip made here persists.
         transform.localScale = bugScale;
         
     }

@@ -93,6 +93,11 @@ public class BossTests : GameTest
         Assert.False(boss.impact.isPlaying);
         RunTo(defeat + 10.1f);
         Assert.True(boss.impact.isPlaying);
+        Assert.Equal(GameManager.sfxV, boss.impact.volume);
+        // The fall and its impact run once.
+        boss.impact.Stop();
+        Host.Step();
+        Assert.False(boss.impact.isPlaying);
         Assert.False(Fadeout.IsFading);
         RunTo(defeat + 15.1f);
         Assert.True(Fadeout.IsFading);

@@ -37,6 +37,16 @@ public class MapTests : GameTest
         Assert.Equal(1, cursor.level);
         Host.Release(KeyCode.LeftArrow);
         Host.Run(0.3f);
+        // A step covers the same ground at 30 frames a second as at 60, give or take a frame.
+        var x = cursor.transform.position.x;
+        Move(KeyCode.RightArrow, 2);
+        var step = cursor.transform.position.x - x;
+        Move(KeyCode.LeftArrow, 1);
+        Host.FrameRate = 30;
+        Move(KeyCode.RightArrow, 2);
+        Assert.Equal(x + step, cursor.transform.position.x, 0.15f);
+        Move(KeyCode.LeftArrow, 1);
+        Host.FrameRate = 60;
 
         Move(KeyCode.DownArrow, 0);
         Move(KeyCode.UpArrow, 1);

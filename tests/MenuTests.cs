@@ -40,9 +40,10 @@ public class SoundAndScreenTests : GameTest
         Host.Step();
         Assert.Equal(0.2f, cutscene.txtsfx.volume);
 
-        Make<MusicPlayer>("music");
+        var music = Make<MusicPlayer>("music");
         Host.Step();
-        Assert.All(Object.FindObjectsOfType(typeof(AudioSource)), source => Assert.Equal(0.3f, ((AudioSource)source).volume));
+        Assert.All(new[] { music.L1, music.L2, music.L3, music.Title, music.finalBattle }, track => Assert.Equal(0.3f, track.volume));
+        Assert.Equal(0.2f, cutscene.txtsfx.volume);
     }
 
     [Fact]

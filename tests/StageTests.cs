@@ -143,24 +143,32 @@ public class StageTests : GameTest
     [Fact]
     public void DesertBugPatrolsAndTurnsWhenStoppedOrAtDeath()
     {
+        // Twice the physics rate, so some frames pass with no physics step.
+        Host.FrameRate = 120;
         var bug = Make<DesertBug>();
         bug.bugRB = bug.gameObject.AddComponent<Rigidbody2D>();
         bug.bugRB.gravityScale = 0;
-        Host.Run(1f);
-        Assert.True(bug.bugRB.velocity.x > 0);
+        // Off at 1 a second, then 2 a second faster each second of play, at any frame rate.
+        Host.Run(0.25f);
+        Assert.Equal(1.5f, bug.bugRB.velocity.x, 2);
 
-        // A wall holds it still for a frame.
+        // A wall holds it still for a physics step; it turns once.
         bug.bugRB.constraints = RigidbodyConstraints2D.FreezePositionX;
-        Host.Step();
+        Host.Run(1 / 60f);
         bug.bugRB.constraints = RigidbodyConstraints2D.None;
-        Assert.Equal(-1f, bug.transform.localScale.x);
         Host.Run(1f);
+        Assert.Equal(-1f, bug.transform.localScale.x);
         Assert.True(bug.bugRB.velocity.x < 0);
 
         bug.gameObject.SendMessage("OnTriggerEnter2D", Make<Collider2D>("Death"));
         Host.Run(1f);
         Assert.Equal(1f, bug.transform.localScale.x);
         Assert.True(bug.bugRB.velocity.x > 0);
+
+        // Over 2 a second, it slows back.
+        bug.bugRB.velocity = new Vector2(3, 0);
+        Host.Run(1f);
+        Assert.InRange(bug.bugRB.velocity.x, 2f, 2.5f);
     }
 
     [Fact]

@@ -132,6 +132,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float time => Host.Frame / (float)Host.FrameRate;
+
+        public static float deltaTime => 1f / Host.FrameRate;
     }
 
     public static class QualitySettings

@@ -27,9 +27,14 @@ namespace StandIn
         }
 
         /// <summary>
-        /// The frames a second, the rate FPSFix asks for.
+        /// The frames a second, the rate FPSFix asks for unless a test sets another.
         /// </summary>
-        public const int FrameRate = 60;
+        public static int FrameRate = 60;
+
+        /// <summary>
+        /// The physics steps a second, whatever the frame rate.
+        /// </summary>
+        public const int PhysicsRate = 60;
 
         /// <summary>
         /// Builds the objects of the scene of that name when the scripts load it.
@@ -47,8 +52,9 @@ namespace StandIn
         static readonly HashSet<GameObject> doomed = new HashSet<GameObject>();
 
         /// <summary>
-        /// One frame: the clock moves on, new behaviours start, the bodies move, every behaviour
-        /// updates, due invokes and coroutines run, then the frame's scene load and destroys.
+        /// One frame: the clock moves on, new behaviours start, the physics steps due by now run
+        /// (each after every FixedUpdate), every behaviour updates, due invokes and coroutines
+        /// run, then the frame's scene load and destroys.
         /// </summary>
         public static void Step()
         {
@@ -58,9 +64,16 @@ namespace StandIn
                 behaviour.started = true;
                 behaviour.Call("Start");
             }
-            foreach (var body in Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
+            for (int step = Frame * PhysicsRate / FrameRate - (Frame - 1) * PhysicsRate / FrameRate; step > 0; step--)
             {
-                body.Simulate(1f / FrameRate);
+                foreach (var behaviour in Behaviours().Where(b => b.started))
+                {
+                    behaviour.Call("FixedUpdate");
+                }
+                foreach (var body in Live().Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null))
+                {
+                    body.Simulate(1f / PhysicsRate);
+                }
             }
             foreach (var behaviour in Behaviours().Where(b => b.started))
             {
@@ -123,7 +136,8 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Empties the scene, kept objects too, and sets the clock, keys and random numbers back.
+        /// Empties the scene, kept objects too, and sets the clock, frame rate, keys and random
+        /// numbers back.
         /// </summary>
         public static void Reset()
         {
@@ -134,6 +148,7 @@ namespace StandIn
             Pressed.Clear();
             doomed.Clear();
             Frame = 0;
+            FrameRate = 60;
             SceneName = "";
             PendingScene = null;
             SceneBuilder = null;
