@@ -10,13 +10,13 @@ public class GameManager : MonoBehaviour
     public static int totalDeaths;
     public static int Level1falls;
     public static int Level1timer;
-    public static int Level1seconds;
+    public static int Level1minutes;
     public static int Level2falls;
     public static int Level2timer;
-    public static int Level2seconds;
+    public static int Level2minutes;
     public static int Level3falls;
     public static int Level3timer;
-    public static int Level3seconds;
+    public static int Level3minutes;
     public static int coins;
     public static bool L1M1;
     public static bool L1M2;

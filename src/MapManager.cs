@@ -81,9 +81,9 @@ public class MapManager : MonoBehaviour
         {
             LevelName.text = "Grassy Cave";
             Falls.text = "Falls: " + GameManager.Level1falls;
-            // Built as seconds + ":" + timer, so a timer value under 10 prints without a leading
+            // Built as minutes + ":" + timer, so a timer value under 10 prints without a leading
             // zero.
-            BestTime.text = "Best Time: " + GameManager.Level1seconds + ":" + GameManager.Level1timer;
+            BestTime.text = "Best Time: " + GameManager.Level1minutes + ":" + GameManager.Level1timer;
             MedalInfo1.text = "Finish with 5 or less fails";
             MedalInfo2.text = "Finish in under 0:35";
             MedalInfo3.text = "Finish with 30 coins";
@@ -124,7 +124,7 @@ public class MapManager : MonoBehaviour
         {
             LevelName.text = "Dusty Dunes";
             Falls.text = "Falls: " + GameManager.Level2falls;
-            BestTime.text = "Best Time: " + GameManager.Level2seconds + ":" + GameManager.Level2timer;
+            BestTime.text = "Best Time: " + GameManager.Level2minutes + ":" + GameManager.Level2timer;
             MedalInfo1.text = "Finish with 5 or less fails";
             // Time goals differ per stage: 0:35, 1:15 and 1:05 for stages 1, 2 and 3.
             MedalInfo2.text = "Finish in under 1:15";
@@ -164,7 +164,7 @@ public class MapManager : MonoBehaviour
         {
             LevelName.text = "Chilly City";
             Falls.text = "Falls: " + GameManager.Level3falls;
-            BestTime.text = "Best Time: " + GameManager.Level3seconds + ":" + GameManager.Level3timer;
+            BestTime.text = "Best Time: " + GameManager.Level3minutes + ":" + GameManager.Level3timer;
             MedalInfo1.text = "Finish with 5 or less fails";
             MedalInfo2.text = "Finish in under 1:05";
             MedalInfo3.text = "Finish with 30 coins";

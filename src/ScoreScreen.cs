@@ -188,33 +188,33 @@ public class ScoreScreen : MonoBehaviour
 
                     // A best time replaces the stored one only when faster, or when no time is
                     // stored yet (both parts zero).
-                    if((GameManager.Level1seconds*60)+GameManager.Level1timer > timerseconds*60+timer){
-                        GameManager.Level1seconds= timerseconds;
+                    if((GameManager.Level1minutes*60)+GameManager.Level1timer > timerseconds*60+timer){
+                        GameManager.Level1minutes= timerseconds;
                         GameManager.Level1timer = timer;
-                    }else if(GameManager.Level1seconds  + GameManager.Level1timer < 1){
-                        GameManager.Level1seconds= timerseconds;
+                    }else if(GameManager.Level1minutes  + GameManager.Level1timer < 1){
+                        GameManager.Level1minutes= timerseconds;
                         GameManager.Level1timer = timer;
                     }
                     doneAddingDeaths = true;
                 }
                 if(GameManager.level == 2){
                     GameManager.Level2falls = GameManager.Level2falls + deaths;
-                    if((GameManager.Level2seconds*60)+GameManager.Level2timer > timerseconds*60+timer){
-                        GameManager.Level2seconds= timerseconds;
+                    if((GameManager.Level2minutes*60)+GameManager.Level2timer > timerseconds*60+timer){
+                        GameManager.Level2minutes= timerseconds;
                         GameManager.Level2timer = timer;
-                    }else if(GameManager.Level2seconds + GameManager.Level2timer < 1){
-                        GameManager.Level2seconds= timerseconds;
+                    }else if(GameManager.Level2minutes + GameManager.Level2timer < 1){
+                        GameManager.Level2minutes= timerseconds;
                         GameManager.Level2timer = timer;
                     }
                     doneAddingDeaths = true;
                 }
                 if(GameManager.level == 3){
                     GameManager.Level3falls = GameManager.Level3falls + deaths;
-                    if((GameManager.Level3seconds*60)+GameManager.Level3timer > timerseconds*60+timer){
-                        GameManager.Level3seconds= timerseconds;
+                    if((GameManager.Level3minutes*60)+GameManager.Level3timer > timerseconds*60+timer){
+                        GameManager.Level3minutes= timerseconds;
                         GameManager.Level3timer = timer;
-                    }else if(GameManager.Level3seconds  + GameManager.Level3timer < 1){
-                        GameManager.Level3seconds= timerseconds;
+                    }else if(GameManager.Level3minutes  + GameManager.Level3timer < 1){
+                        GameManager.Level3minutes= timerseconds;
                         GameManager.Level3timer = timer;
                     }
                     doneAddingDeaths = true;

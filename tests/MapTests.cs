@@ -80,7 +80,7 @@ public class MapTests : GameTest
         panel.Mapplayermover = Make<Mapplayermover>();
         panel.Mapplayermover.xlocation = 1;
         GameManager.Level2falls = 3;
-        GameManager.Level2seconds = 1;
+        GameManager.Level2minutes = 1;
         GameManager.Level2timer = 15;
         GameManager.L2M1 = true;
         GameManager.L1M2 = true;

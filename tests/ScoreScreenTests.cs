@@ -48,17 +48,17 @@ public class ScoreScreenTests : GameTest
         Finish();
         Assert.Equal(new[] { true, false, true }, Medals(screen));
         Assert.Equal((true, false, true), (GameManager.L1M1, GameManager.L1M2, GameManager.L1M3));
-        Assert.Equal((4, 1, 5), (GameManager.Level1falls, GameManager.Level1seconds, GameManager.Level1timer));
+        Assert.Equal((4, 1, 5), (GameManager.Level1falls, GameManager.Level1minutes, GameManager.Level1timer));
 
         Assert.Equal(new[] { false, true, false }, Score(1, 5, 35, 29));
-        Assert.Equal((9, 0, 35), (GameManager.Level1falls, GameManager.Level1seconds, GameManager.Level1timer));
+        Assert.Equal((9, 0, 35), (GameManager.Level1falls, GameManager.Level1minutes, GameManager.Level1timer));
         Score(1, 0, 50, 0);
-        Assert.Equal((0, 35), (GameManager.Level1seconds, GameManager.Level1timer));
+        Assert.Equal((0, 35), (GameManager.Level1minutes, GameManager.Level1timer));
 
         Assert.Equal(new[] { false, true, false }, Score(2, 5, 75, 0));
         Assert.True(GameManager.level2done);
         Assert.Equal(new[] { true, false, false }, Score(3, 0, 66, 0));
         Assert.True(GameManager.level3done);
-        Assert.Equal((1, 6), (GameManager.Level3seconds, GameManager.Level3timer));
+        Assert.Equal((1, 6), (GameManager.Level3minutes, GameManager.Level3timer));
     }
 }
